@@ -29,6 +29,9 @@ namespace RSClient
         public Form1()
         {
             this.InitializeComponent();
+            // Mono sizes a tool strip text box to its text, which leaves an empty box no width.
+            this.worldToolStripTextBox.TextBox.MinimumSize = new Size(100, 0);
+            this.profilingWorldTextBox.TextBox.MinimumSize = new Size(100, 0);
             // These Tags are unboxed as Size in predefinedSizesButtons_Click. A menu item without
             // one would throw there.
             this.x600ToolStripMenuItem.Tag = new Size(800, 600);
