@@ -182,9 +182,9 @@ namespace RSClient
 
             try
             {
-                // The 10 ms delay is inside the timed span, so every result is at least that long.
-                Stopwatch sw = Stopwatch.StartNew();
+                // Timing starts after the 10 ms delay, so only the server's reply is measured.
                 await Task.Delay(ProfileInitialDelay);
+                Stopwatch sw = Stopwatch.StartNew();
                 this.socket.Send(SendData);
                 await this.socket.ReceiveDataAsync(receiveBuffer);
                 sw.Stop();
@@ -400,9 +400,8 @@ namespace RSClient
                         profilingFolderPath = Environment.CurrentDirectory;
                     }
 
-                    // In this name the day comes before the month, and the month is not
-                    // zero-padded.
-                    this.currentProfilingFileWriter = new StreamWriter(Path.Combine(profilingFolderPath, "profile_" + DateTime.Now.ToString("yyyy_dd_M_HH_mm_ss") + ".txt"));
+                    // The name holds the start time, year first, so the files sort by it.
+                    this.currentProfilingFileWriter = new StreamWriter(Path.Combine(profilingFolderPath, "profile_" + DateTime.Now.ToString("yyyy_MM_dd_HH_mm_ss") + ".txt"));
                 }
             }
             else

@@ -19,8 +19,8 @@ namespace RSClient
             this.StartPosition = FormStartPosition.Manual;
             this.Location = location;
             this.ClientSize = label.PreferredSize;
-            this.BackColor = Color.Magenta;
-            this.TransparencyKey = Color.Magenta;
+            this.BackColor = Color.Black;
+            this.TransparencyKey = Color.Black;
         }
 
         protected override bool ShowWithoutActivation

@@ -4,7 +4,12 @@ namespace RSClient.Tests
     using System.Diagnostics;
     using System.Drawing;
     using System.Globalization;
+    using System.IO;
+    using System.Linq;
+    using System.Net;
+    using System.Net.Sockets;
     using System.Reflection;
+    using System.Threading;
     using System.Windows.Forms;
     using NUnit.Framework;
     using RSClient.Properties;
@@ -18,12 +23,12 @@ namespace RSClient.Tests
     {
         private Form1 form;
 
-        internal static T Field<T>(object owner, string name)
+        private static T Field<T>(object owner, string name)
         {
             return (T)owner.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(owner);
         }
 
-        internal static void Pump(Func<bool> done)
+        private static void Pump(Func<bool> done)
         {
             Stopwatch sw = Stopwatch.StartNew();
             while (!done() && sw.ElapsedMilliseconds < 5000)
@@ -32,10 +37,35 @@ namespace RSClient.Tests
             }
         }
 
-        internal static void SendMessage(Form1 form, int msg, int wParam, int lParam)
+        private static void SendMessage(Form1 form, int msg, int wParam, int lParam)
         {
             Message m = Message.Create(form.Handle, msg, (IntPtr)wParam, (IntPtr)lParam);
             form.GetType().GetMethod("WndProc", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(form, new object[] { m });
+        }
+
+        /// <summary>
+        /// Hands Form1 a socket connected to this test's own loopback listener, which answers each
+        /// byte with one byte after the delay.
+        /// </summary>
+        private Socket ConnectToServer(int delay)
+        {
+            var listener = new TcpListener(IPAddress.Loopback, 0);
+            listener.Start();
+            var socket = new Socket(SocketType.Stream, ProtocolType.Tcp);
+            socket.Connect(IPAddress.Loopback, ((IPEndPoint)listener.LocalEndpoint).Port);
+            Socket server = listener.AcceptSocket();
+            listener.Stop();
+            new Thread(() =>
+            {
+                var buffer = new byte[1];
+                while (server.Receive(buffer) == 1)
+                {
+                    Thread.Sleep(delay);
+                    server.Send(buffer);
+                }
+            }) { IsBackground = true }.Start();
+            typeof(Form1).GetField("socket", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(this.form, socket);
+            return socket;
         }
 
         [SetUp]
@@ -123,6 +153,62 @@ namespace RSClient.Tests
                 Assert.AreEqual(new Size(640, 480), next.ClientSize);
                 Assert.AreEqual(new Point(30, 20), next.Location);
             }
+        }
+
+        [Test]
+        public void ProfileClickIsTimedShownAndLogged()
+        {
+            string folder = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName());
+            Directory.CreateDirectory(folder);
+            Settings.Default.ProfilingWriteToFile = true;
+            Settings.Default.ProfilingOutputLocation = folder;
+            var profileButton = Field<ToolStripButton>(this.form, "profileClicksToolStripButton");
+            var worldBox = Field<ToolStripTextBox>(this.form, "profilingWorldTextBox");
+            profileButton.PerformClick();
+            Assert.IsTrue(worldBox.Visible);
+            worldBox.Text = "oldschool1";
+            Socket socket = ConnectToServer(40);
+
+            int toolbarHeight = Field<ToolStrip>(this.form, "toolStrip").Height;
+            SendMessage(this.form, 0x210, 0x201, ((toolbarHeight + 50) << 16) | 100);
+            Pump(() => this.form.OwnedForms.Length > 0);
+            Assert.IsInstanceOf<TransparentTimingForm>(this.form.OwnedForms[0]);
+            profileButton.PerformClick();
+            Assert.IsFalse(socket.Connected);
+
+            string file = Directory.GetFiles(folder).Single();
+            StringAssert.StartsWith("profile_" + DateTime.Now.ToString("yyyy_MM_dd"), Path.GetFileName(file));
+            string[] fields = File.ReadAllText(file).TrimEnd().Split('\t');
+            Assert.AreEqual(new[] { "oldschool1", "100", "50" }, fields.Skip(1).Take(3).ToArray());
+            Assert.That((DateTime.Now - DateTime.Parse(fields[0])).TotalMinutes, Is.LessThan(1));
+            Assert.That(long.Parse(fields[4]), Is.GreaterThanOrEqualTo(40));
+            Directory.Delete(folder, true);
+        }
+
+        [Test]
+        public void FastReplyIsDroppedNotRecorded()
+        {
+            Field<ToolStripButton>(this.form, "profileClicksToolStripButton").PerformClick();
+            Socket socket = ConnectToServer(0);
+
+            SendMessage(this.form, 0x210, 0x201, (200 << 16) | 100);
+            Pump(() => !socket.Connected);
+            Assert.IsFalse(socket.Connected);
+            Application.DoEvents();
+            Assert.AreEqual(0, this.form.OwnedForms.Length);
+            Assert.AreEqual(Color.FromArgb(255, 192, 192), Field<ToolStripTextBox>(this.form, "profilingWorldTextBox").BackColor);
+        }
+
+        [Test]
+        public void ClickIsNotProfiledWhileProfilingIsOff()
+        {
+            Socket socket = ConnectToServer(40);
+
+            SendMessage(this.form, 0x210, 0x201, (200 << 16) | 100);
+            Stopwatch sw = Stopwatch.StartNew();
+            Pump(() => sw.ElapsedMilliseconds > 500);
+            Assert.AreEqual(0, this.form.OwnedForms.Length);
+            Assert.IsTrue(socket.Connected);
         }
     }
 }
