@@ -289,14 +289,13 @@ namespace RSClient
             if (!Directory.Exists(Settings.Default.ScreenshotFolder))
             {
                 this.screenshotFolderBrowserDialog.Description = Resources.ScreenshotFolderDoesNotExist;
-                if (this.screenshotFolderBrowserDialog.ShowDialog() == DialogResult.OK)
+                if (this.screenshotFolderBrowserDialog.ShowDialog() != DialogResult.OK)
                 {
-                    Settings.Default.ScreenshotFolder = this.screenshotFolderBrowserDialog.SelectedPath;
+                    // Nothing is saved when the dialog is cancelled.
+                    return;
                 }
 
-                // Nothing is saved on this click, even after a folder is picked. The user has to
-                // click again.
-                return;
+                Settings.Default.ScreenshotFolder = this.screenshotFolderBrowserDialog.SelectedPath;
             }
 
             // The next number is the highest numeric PNG name plus one, and other names are
@@ -378,7 +377,16 @@ namespace RSClient
         {
             if (File.Exists((string)this.screenshotToolStripLabel.Tag))
             {
-                Process.Start((string)this.screenshotToolStripLabel.Tag);
+                // Mono does not hand a file to the desktop's viewer itself, so on Linux xdg-open
+                // does.
+                if (Environment.OSVersion.Platform == PlatformID.Unix)
+                {
+                    Process.Start("xdg-open", "\"" + this.screenshotToolStripLabel.Tag + "\"");
+                }
+                else
+                {
+                    Process.Start((string)this.screenshotToolStripLabel.Tag);
+                }
             }
         }
 

@@ -68,10 +68,31 @@ namespace RSClient.Tests
             return socket;
         }
 
+        /// <summary>
+        /// Runs the action on the next dialog that opens, once the program waits for its user.
+        /// </summary>
+        private static void OnDialog(Action<Form> action)
+        {
+            EventHandler idle = null;
+            idle = (sender, e) =>
+            {
+                Form dialog = Application.OpenForms.Cast<Form>().LastOrDefault(f => f.Modal);
+                if (dialog != null)
+                {
+                    Application.Idle -= idle;
+                    action(dialog);
+                }
+            };
+            Application.Idle += idle;
+        }
+
         [SetUp]
         public void SetUp()
         {
             Settings.Default.Reset();
+
+            // Mono places each new window further down and right; screenshots need it on screen.
+            Settings.Default.WindowLocation = Point.Empty;
             this.form = new Form1();
             this.form.Show();
             Application.DoEvents();
@@ -209,6 +230,69 @@ namespace RSClient.Tests
             Pump(() => sw.ElapsedMilliseconds > 500);
             Assert.AreEqual(0, this.form.OwnedForms.Length);
             Assert.IsTrue(socket.Connected);
+        }
+
+        [Test]
+        public void ScreenshotGoesToNextNumberAndLink()
+        {
+            string folder = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName());
+            Directory.CreateDirectory(folder);
+            foreach (string name in new[] { "1.png", "7.png", "a.png" })
+            {
+                File.WriteAllText(Path.Combine(folder, name), string.Empty);
+            }
+
+            Settings.Default.ScreenshotFolder = folder;
+            var button = Field<ToolStripButton>(this.form, "saveScreenshotToolStripButton");
+            var link = Field<ToolStripLabel>(this.form, "screenshotToolStripLabel");
+            button.PerformClick();
+            using (var image = new Bitmap(Path.Combine(folder, "8.png")))
+            {
+                Assert.AreEqual(Field<WebBrowser>(this.form, "webBrowser").ClientSize, image.Size);
+            }
+
+            Assert.AreEqual(string.Format(CultureInfo.InvariantCulture, Resources.ScreenshotLabelFormat, "8.png"), link.Text);
+            Assert.IsTrue(link.Visible);
+            Assert.AreEqual(Path.Combine(folder, "8.png"), link.Tag);
+            button.PerformClick();
+            Assert.IsTrue(File.Exists(Path.Combine(folder, "9.png")));
+            Directory.Delete(folder, true);
+        }
+
+        [Test]
+        public void ScreenshotAsksForMissingFolderThenSaves()
+        {
+            string folder = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName());
+            Directory.CreateDirectory(folder);
+            Settings.Default.ScreenshotFolder = Path.Combine(folder, "missing");
+            var folderDialog = Field<FolderBrowserDialog>(this.form, "screenshotFolderBrowserDialog");
+            var button = Field<ToolStripButton>(this.form, "saveScreenshotToolStripButton");
+
+            OnDialog(dialog => dialog.DialogResult = DialogResult.Cancel);
+            button.PerformClick();
+            Assert.AreEqual(Resources.ScreenshotFolderDoesNotExist, folderDialog.Description);
+            Assert.IsFalse(Directory.Exists(Settings.Default.ScreenshotFolder));
+
+            folderDialog.SelectedPath = folder;
+            OnDialog(dialog => dialog.DialogResult = DialogResult.OK);
+            button.PerformClick();
+            Assert.AreEqual(folder, Settings.Default.ScreenshotFolder);
+            Assert.IsTrue(File.Exists(Path.Combine(folder, "1.png")));
+            Directory.Delete(folder, true);
+        }
+
+        [Test]
+        public void SettingsDialogChangesSettings()
+        {
+            OnDialog(dialog =>
+            {
+                Field<TextBox>(dialog, "screenshotFolderTextBox").Text = "/tmp/shots";
+                Field<CheckBox>(dialog, "writeProfilingCheckBox").Checked = true;
+                Field<Button>(dialog, "closeButton").PerformClick();
+            });
+            Field<ToolStripButton>(this.form, "settingsToolStripButton").PerformClick();
+            Assert.AreEqual("/tmp/shots", Settings.Default.ScreenshotFolder);
+            Assert.IsTrue(Settings.Default.ProfilingWriteToFile);
         }
     }
 }
