@@ -194,6 +194,7 @@ namespace RSClient.Tests
             SendMessage(this.form, 0x210, 0x201, ((toolbarHeight + 50) << 16) | 100);
             Pump(() => this.form.OwnedForms.Length > 0);
             Assert.IsInstanceOf<TransparentTimingForm>(this.form.OwnedForms[0]);
+            Assert.AreEqual(this.form.PointToScreen(new Point(100, toolbarHeight + 50)), this.form.OwnedForms[0].Location);
             profileButton.PerformClick();
             Assert.IsFalse(socket.Connected);
 
