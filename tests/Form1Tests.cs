@@ -207,8 +207,12 @@ namespace RSClient.Tests
             Directory.Delete(folder, true);
         }
 
+        /// <summary>
+        /// NUnit runs tests by name, so this one follows ProfileClickIsTimedShownAndLogged, and no
+        /// first-time compiling falls inside the timed span.
+        /// </summary>
         [Test]
-        public void FastReplyIsDroppedNotRecorded()
+        public void ProfileClickWithFastReplyIsDropped()
         {
             Field<ToolStripButton>(this.form, "profileClicksToolStripButton").PerformClick();
             Socket socket = ConnectToServer(0);
