@@ -149,6 +149,12 @@ namespace RSClient
 
                 try
                 {
+                    // The previous socket is closed before it is replaced, so its handle is released.
+                    if (this.socket != null)
+                    {
+                        this.socket.Close();
+                    }
+
                     this.socket = new Socket(SocketType.Stream, ProtocolType.Tcp);
 
                     // This waits at most 300 ms. On a timeout the socket stays unconnected and the

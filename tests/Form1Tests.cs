@@ -223,6 +223,14 @@ namespace RSClient.Tests
             Application.DoEvents();
             Assert.AreEqual(0, this.form.OwnedForms.Length);
             Assert.AreEqual(Color.FromArgb(255, 192, 192), Field<ToolStripTextBox>(this.form, "profilingWorldTextBox").BackColor);
+
+            // With a world typed, the reconnect closes the dropped socket. This world can't be
+            // resolved, so nothing leaves this machine.
+            Field<ToolStripTextBox>(this.form, "profilingWorldTextBox").Text = "oldschool1.";
+            socket = ConnectToServer(0);
+            SendMessage(this.form, 0x210, 0x201, (200 << 16) | 100);
+            Pump(() => !socket.Connected);
+            Assert.Throws<ObjectDisposedException>(() => socket.Poll(0, SelectMode.SelectRead));
         }
 
         [Test]
