@@ -1,6 +1,5 @@
 namespace RSClient
 {
-    using RSClient.Properties;
     using System.Windows.Forms;
     using System.Drawing;
 
